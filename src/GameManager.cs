@@ -1,0 +1,73 @@
+using UnityEngine;
+using System.IO;
+using LitJson;
+
+/// <summary>
+/// Holds the shared data tables and the pause flag; survives scene loads.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    public static GameManager instance;
+    public static JsonData baseData;
+    public static JsonData modData;
+    public static JsonData newGameStatus;
+    public static JsonData baseStatus;
+    public static JsonData growStatus;
+    public static JsonData statusToStatus;
+    public static JsonData skillData;
+
+    private void Awake()
+    {
+        if (instance != null)
+        {
+            // Extra managers are destroyed so instance stays the first one.
+            Destroy(gameObject);
+        }
+        else
+        {
+            instance = this;
+            DontDestroyOnLoad(this);
+            isPause = false;
+        }
+    }
+    public static void ReadJson()
+    {
+        // The files are opened and never closed here; a missing file throws before any table is
+        // set.
+        StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/Json/Mods.json");
+        StreamReader reader1 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseEquipment.json");
+        StreamReader reader2 = new StreamReader(Application.streamingAssetsPath + "/Json/NewGameStatus.json");
+        StreamReader reader3 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseStatus.json");
+        StreamReader reader4 = new StreamReader(Application.streamingAssetsPath + "/Json/GrowStatus.json");
+        StreamReader reader5 = new StreamReader(Application.streamingAssetsPath + "/Json/StatusToStatus.json");
+        StreamReader reader6 = new StreamReader(Application.streamingAssetsPath + "/Json/Skills.json");
+        // 读json文件
+        string jsonStrMods = reader.ReadToEnd();
+        string jsonStrBaseEquip = reader1.ReadToEnd();
+        string newGameStatu = reader2.ReadToEnd();
+        string baseStatu = reader3.ReadToEnd();
+        string growStatu = reader4.ReadToEnd();
+        string staToStatu = reader5.ReadToEnd();
+        string skillDataStr = reader6.ReadToEnd();
+
+        // Each call replaces every table, so earlier references stay on the old data.
+        modData = (JsonData)JsonMapper.ToObject(jsonStrMods);
+        baseData = (JsonData)JsonMapper.ToObject(jsonStrBaseEquip);
+        newGameStatus = (JsonData)JsonMapper.ToObject(newGameStatu);
+        baseStatus = (JsonData)JsonMapper.ToObject(baseStatu);
+        growStatus = (JsonData)JsonMapper.ToObject(growStatu);
+        statusToStatus = (JsonData)JsonMapper.ToObject(staToStatu);
+        skillData = (JsonData)JsonMapper.ToObject(skillDataStr);
+    }
+
+    public bool isPause = false;// 是否暂停游戏
+    // Update is called once per frame
+    void Update()
+    {
+        // Escape quits; this has no effect in the editor.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+}
