@@ -70,7 +70,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public Vector3 position => transform.position;
         public void MovePosition(Vector3 p) => transform.position = p;
     }
 

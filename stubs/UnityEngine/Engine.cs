@@ -37,10 +37,11 @@ namespace UnityEngine
         public static void Frame(float step)
         {
             Time.deltaTime = Time.fixedDeltaTime = step;
-            foreach (var b in Behaviours())
+            var behaviours = Behaviours();
+            foreach (var b in behaviours)
                 if (!b.started) { b.started = true; Send(b, "Start"); }
             foreach (var name in new[] { "FixedUpdate", "Update", "LateUpdate" })
-                foreach (var b in Behaviours()) Send(b, name);
+                foreach (var b in behaviours) Send(b, name);
             foreach (var obj in pendingDestroy.ToArray())
             {
                 if (obj is GameObject go) { go.transform.Detach(); Kill(go); }

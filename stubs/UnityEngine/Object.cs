@@ -138,7 +138,7 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
@@ -198,8 +198,7 @@ namespace UnityEngine
 
         public void SetParent(Transform p)
         {
-            if (parent == null) Engine.roots.Remove(gameObject);
-            else parent.children.Remove(this);
+            Detach();
             parent = p;
             if (p == null) Engine.roots.Add(gameObject);
             else p.children.Add(this);
