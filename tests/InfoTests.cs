@@ -110,17 +110,17 @@ public class InfoTests
     {
         Equipment item = Game.Item(part: 2);
         Game.OpenWith(item);
+        double hp = Player.SumStatus.HP;
         Game.Run("drag " + Game.Bag + "Slot0/Icon " + Game.SlotPoint(2), "drag " + Game.Equip + "Helm/Icon 5 5");
         Assert.True(Commands.Visible(Game.Find("Info/DeleteEquip")));
         Game.Run("click Info/DeleteEquip/Cancel");
         Assert.Same(item, Player.equipList[2]);
         Assert.True(Game.Find(Game.Equip + "Helm/Icon").activeInHierarchy);
 
-        double hp = Player.SumStatus.HP;
         Game.Run("drag " + Game.Equip + "Helm/Icon 5 5", "click Info/DeleteEquip/Remove");
         Assert.Empty(Player.equipList);
         Assert.Empty(Player.bagList);
-        Assert.Equal(hp - item.equipStatus[4], Player.SumStatus.HP);
+        Assert.Equal(hp, Player.SumStatus.HP);
         Assert.False(Game.Find(Game.Equip + "Helm/Icon").activeInHierarchy);
     }
 
