@@ -23,6 +23,9 @@ public static class Commands
     static bool Do(string[] w, TextWriter output)
     {
         GameObject target = w.Length > 1 ? Find(w[1]) : null;
+        // Only what is on screen takes pointer events and clicks.
+        var trigger = Visible(target) ? target.GetComponent<EventTrigger>() : null;
+        var button = Visible(target) ? target.GetComponent<Button>() : null;
         float x = 0, y = 0;
         bool numbers = w.Length > 2 && Number(w[2], out x) && (w.Length < 4 || Number(w[3], out y));
         switch (w[0])
@@ -40,18 +43,17 @@ public static class Commands
                 for (int i = 0; i < Math.Round(x / Scene.Step) && !Engine.quit; i++) Engine.Frame(Scene.Step);
                 return true;
             case "enter": case "exit":
-                if (w.Length != 2 || !Visible(target) || target.GetComponent<EventTrigger>() == null) return false;
+                if (w.Length != 2 || trigger == null) return false;
                 Input.mousePosition = target.transform.position;
-                target.GetComponent<EventTrigger>().Fire(w[0] == "enter" ? EventTriggerType.PointerEnter : EventTriggerType.PointerExit);
+                trigger.Fire(w[0] == "enter" ? EventTriggerType.PointerEnter : EventTriggerType.PointerExit);
                 return true;
             case "click":
-                if (w.Length != 2 || !Visible(target) || target.GetComponent<Button>() == null) return false;
+                if (w.Length != 2 || button == null) return false;
                 Input.mousePosition = target.transform.position;
-                target.GetComponent<Button>().onClick.Invoke();
+                button.onClick.Invoke();
                 return true;
             case "drag":
-                if (w.Length != 4 || !numbers || !Visible(target) || target.GetComponent<EventTrigger>() == null) return false;
-                var trigger = target.GetComponent<EventTrigger>();
+                if (w.Length != 4 || !numbers || trigger == null) return false;
                 Input.mousePosition = target.transform.position;
                 trigger.Fire(EventTriggerType.BeginDrag);
                 Input.mousePosition = new Vector3(x, y, 0);

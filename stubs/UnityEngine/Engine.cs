@@ -19,7 +19,7 @@ namespace UnityEngine
         // The objects of the last scene are dropped, so each load is a new game.
         public static void LoadScene(Action build)
         {
-            foreach (var go in AllObjects()) Kill(go);
+            foreach (var go in roots) Kill(go);
             roots.Clear();
             pendingDestroy.Clear();
             Input.Reset();
@@ -42,11 +42,9 @@ namespace UnityEngine
                 if (!b.started) { b.started = true; Send(b, "Start"); }
             foreach (var name in new[] { "FixedUpdate", "Update", "LateUpdate" })
                 foreach (var b in behaviours) Send(b, name);
+            // The scripts destroy only GameObjects.
             foreach (var obj in pendingDestroy.ToArray())
-            {
-                if (obj is GameObject go) { go.transform.Detach(); Kill(go); }
-                else if (obj is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
-            }
+                if (obj is GameObject gameObject) { gameObject.transform.Detach(); Kill(gameObject); }
             pendingDestroy.Clear();
             Input.EndFrame();
         }
