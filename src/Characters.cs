@@ -81,8 +81,8 @@ public class Characters : MonoBehaviour {
     /// </summary>
     public void ReadJson()
     {
-        StreamReader reader = new StreamReader(Application.dataPath + "/Json/Mods.json");
-        StreamReader reader1 = new StreamReader(Application.dataPath + "/Json/BaseEquipment.json");
+        using StreamReader reader = new StreamReader(Application.dataPath + "/Json/Mods.json");
+        using StreamReader reader1 = new StreamReader(Application.dataPath + "/Json/BaseEquipment.json");
         // 读json文件
         string jsonStrMods = reader.ReadToEnd();
         string jsonStrBaseEquip = reader1.ReadToEnd();

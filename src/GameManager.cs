@@ -32,15 +32,15 @@ public class GameManager : MonoBehaviour
     }
     public static void ReadJson()
     {
-        // The files are opened and never closed here; a missing file throws before any table is
+        // Each file is closed when the method returns; a missing file throws before any table is
         // set.
-        StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/Json/Mods.json");
-        StreamReader reader1 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseEquipment.json");
-        StreamReader reader2 = new StreamReader(Application.streamingAssetsPath + "/Json/NewGameStatus.json");
-        StreamReader reader3 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseStatus.json");
-        StreamReader reader4 = new StreamReader(Application.streamingAssetsPath + "/Json/GrowStatus.json");
-        StreamReader reader5 = new StreamReader(Application.streamingAssetsPath + "/Json/StatusToStatus.json");
-        StreamReader reader6 = new StreamReader(Application.streamingAssetsPath + "/Json/Skills.json");
+        using StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/Json/Mods.json");
+        using StreamReader reader1 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseEquipment.json");
+        using StreamReader reader2 = new StreamReader(Application.streamingAssetsPath + "/Json/NewGameStatus.json");
+        using StreamReader reader3 = new StreamReader(Application.streamingAssetsPath + "/Json/BaseStatus.json");
+        using StreamReader reader4 = new StreamReader(Application.streamingAssetsPath + "/Json/GrowStatus.json");
+        using StreamReader reader5 = new StreamReader(Application.streamingAssetsPath + "/Json/StatusToStatus.json");
+        using StreamReader reader6 = new StreamReader(Application.streamingAssetsPath + "/Json/Skills.json");
         // 读json文件
         string jsonStrMods = reader.ReadToEnd();
         string jsonStrBaseEquip = reader1.ReadToEnd();

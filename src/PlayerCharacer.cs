@@ -840,10 +840,10 @@ public class PlayerCharacer : Characters
             switch (skillList[i].damageType)
             {
                 case 0:
-                    skillList[i].maxCD = 18.466665f * (float)SumStatus.AttackSpeed * skillList[i].cd;
+                    skillList[i].maxCD = 18.466665f / (float)SumStatus.AttackSpeed * skillList[i].cd;
                     break;
                 case 1:
-                    skillList[i].maxCD = 11.7f * (float)SumStatus.CastSpeed * skillList[i].cd;
+                    skillList[i].maxCD = 11.7f / (float)SumStatus.CastSpeed * skillList[i].cd;
                     break;
             }
         }
