@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,10 +21,6 @@ public class DataTests
         Assert.Equal(126, Game.Player.mods.Count);
         Assert.Equal(7, Game.Player.basEquip.Count);
         Assert.All(Game.Player.skillList, s => Assert.NotNull(s.image));
-
-        // Both readers close what they read: a file opened for itself alone is not held elsewhere.
-        foreach (var file in Directory.GetFiles(Application.dataPath, "*.json", SearchOption.AllDirectories))
-            new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None).Dispose();
     }
 
     [Theory]

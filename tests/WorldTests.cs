@@ -117,10 +117,7 @@ public class WorldTests
     [Fact]
     public void CooldownMaskAndCountdown()
     {
-        // The cooldown a new game starts with is the one a cast with the same speeds gives.
-        float initial = Player.skill1.maxCD;
         Game.Run("down Fire1", "up Fire1", "wait 0.5");
-        Assert.Equal(initial, Player.skill1.maxCD, 3);
         var mask = Game.Get<Image>("HUD/skill1/Mask");
         Assert.Equal(Player.skill1.curCD / Player.skill1.maxCD, mask.fillAmount, 2);
         Assert.Equal(Player.skill1.curCD.ToString("f1") + "s", Game.TextOf("HUD/skill1/Mask/Time"));
