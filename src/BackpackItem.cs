@@ -22,8 +22,8 @@ public class BackpackItem : MonoBehaviour
     {
         // The slot's original color is saved so it can be restored when the drop does not equip
         // the item.
-        color = ((Image)transform.parent.GetComponent<Image>()).color;
-        ((Image)transform.parent.GetComponent<Image>()).color = new Color32(120, 93, 56, 255);
+        color = transform.parent.GetComponent<Image>().color;
+        transform.parent.GetComponent<Image>().color = new Color32(120, 93, 56, 255);
 
         // Keeping the grab offset stops the icon jumping so its center sits under the cursor; e.g.
         // grabbing 10 px right of center keeps it 10 px right.
@@ -127,7 +127,7 @@ public class BackpackItem : MonoBehaviour
         if(!changed)
         {
             this.GetComponent<RectTransform>().localPosition = Vector3.zero;
-            ((Image)transform.parent.GetComponent<Image>()).color = color;
+            transform.parent.GetComponent<Image>().color = color;
             tempequip = null;
         }
     }
@@ -149,20 +149,20 @@ public class BackpackItem : MonoBehaviour
         switch (equip.rareName)
         {
             case "普通的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(255, 255, 255, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                 break;
             case "魔法的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
                 break;
             case "精华的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
                 break;
         }
-        ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).text = "名称："+ equip.name;
-        ((Text)equipinfo.transform.GetChild(1).GetComponent<Text>()).text = "部位："+ equip.partName;
-        ((Text)equipinfo.transform.GetChild(2).GetComponent<Text>()).text = "等级："+ equip.level;
+        equipinfo.transform.GetChild(0).GetComponent<Text>().text = "名称："+ equip.name;
+        equipinfo.transform.GetChild(1).GetComponent<Text>().text = "部位："+ equip.partName;
+        equipinfo.transform.GetChild(2).GetComponent<Text>().text = "等级："+ equip.level;
         //更改Text
-        ((Text)equipinfo.transform.GetChild(3).GetComponent<Text>()).text = equip.baseDescribe;
+        equipinfo.transform.GetChild(3).GetComponent<Text>().text = equip.baseDescribe;
 
         // Only 0, 2 or 4 modifiers are shown; other counts show none of the modifier lines.
         switch (equip.modList.Count)
@@ -172,8 +172,8 @@ public class BackpackItem : MonoBehaviour
             case 2:
                 equipinfo.transform.GetChild(4).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(5).gameObject.SetActive(true);
-                ((Text)equipinfo.transform.GetChild(4).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
-                ((Text)equipinfo.transform.GetChild(5).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(4).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(5).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
                 equipinfo.transform.GetChild(4).GetComponent<Text>().text = equip.modList[0];
                 equipinfo.transform.GetChild(5).GetComponent<Text>().text = equip.modList[1];
                 break;
@@ -182,10 +182,10 @@ public class BackpackItem : MonoBehaviour
                 equipinfo.transform.GetChild(5).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(6).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(7).gameObject.SetActive(true);
-                ((Text)equipinfo.transform.GetChild(4).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(5).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(6).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(7).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(4).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(5).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(6).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(7).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
                 equipinfo.transform.GetChild(4).GetComponent<Text>().text = equip.modList[0];
                 equipinfo.transform.GetChild(5).GetComponent<Text>().text = equip.modList[1];
                 equipinfo.transform.GetChild(6).GetComponent<Text>().text = equip.modList[2];

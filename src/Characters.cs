@@ -87,8 +87,8 @@ public class Characters : MonoBehaviour {
         string jsonStrMods = reader.ReadToEnd();
         string jsonStrBaseEquip = reader1.ReadToEnd();
         // 转json对象
-        mods = (JsonData)JsonMapper.ToObject(jsonStrMods);
-        basEquip = (JsonData)JsonMapper.ToObject(jsonStrBaseEquip);
+        mods = JsonMapper.ToObject(jsonStrMods);
+        basEquip = JsonMapper.ToObject(jsonStrBaseEquip);
         Debug.Log(basEquip.Count);
     }
 }

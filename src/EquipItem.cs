@@ -16,7 +16,7 @@ public class EquipItem : MonoBehaviour
     //临时保存Equip
     public void beginDrag()
     {
-        ((Image)transform.parent.GetComponent<Image>()).color = new Color32(120, 93, 56, 255);
+        transform.parent.GetComponent<Image>().color = new Color32(120, 93, 56, 255);
         offset = Input.mousePosition - this.GetComponent<RectTransform>().position;
         //在鼠标点击时计算此时鼠标距脚本挂载的GameObject的中心点的差
 
@@ -100,20 +100,20 @@ public class EquipItem : MonoBehaviour
         switch (equip.rareName)
         {
             case "普通的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(255, 255, 255, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                 break;
             case "魔法的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
                 break;
             case "精华的":
-                ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
                 break;
         }
-        ((Text)equipinfo.transform.GetChild(0).GetComponent<Text>()).text = "名称：" + equip.name;
-        ((Text)equipinfo.transform.GetChild(1).GetComponent<Text>()).text = "部位：" + equip.partName;
-        ((Text)equipinfo.transform.GetChild(2).GetComponent<Text>()).text = "等级：" + equip.level;
+        equipinfo.transform.GetChild(0).GetComponent<Text>().text = "名称：" + equip.name;
+        equipinfo.transform.GetChild(1).GetComponent<Text>().text = "部位：" + equip.partName;
+        equipinfo.transform.GetChild(2).GetComponent<Text>().text = "等级：" + equip.level;
         //更改Text
-        ((Text)equipinfo.transform.GetChild(3).GetComponent<Text>()).text = equip.baseDescribe;
+        equipinfo.transform.GetChild(3).GetComponent<Text>().text = equip.baseDescribe;
 
         switch (equip.modList.Count)
         {
@@ -122,8 +122,8 @@ public class EquipItem : MonoBehaviour
             case 2:
                 equipinfo.transform.GetChild(4).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(5).gameObject.SetActive(true);
-                ((Text)equipinfo.transform.GetChild(4).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
-                ((Text)equipinfo.transform.GetChild(5).GetComponent<Text>()).color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(4).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
+                equipinfo.transform.GetChild(5).GetComponent<Text>().color = new Color32(0, 179, 255, 255);
                 equipinfo.transform.GetChild(4).GetComponent<Text>().text = equip.modList[0];
                 equipinfo.transform.GetChild(5).GetComponent<Text>().text = equip.modList[1];
                 break;
@@ -132,10 +132,10 @@ public class EquipItem : MonoBehaviour
                 equipinfo.transform.GetChild(5).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(6).gameObject.SetActive(true);
                 equipinfo.transform.GetChild(7).gameObject.SetActive(true);
-                ((Text)equipinfo.transform.GetChild(4).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(5).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(6).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
-                ((Text)equipinfo.transform.GetChild(7).GetComponent<Text>()).color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(4).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(5).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(6).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
+                equipinfo.transform.GetChild(7).GetComponent<Text>().color = new Color32(255, 255, 0, 255);
                 equipinfo.transform.GetChild(4).GetComponent<Text>().text = equip.modList[0];
                 equipinfo.transform.GetChild(5).GetComponent<Text>().text = equip.modList[1];
                 equipinfo.transform.GetChild(6).GetComponent<Text>().text = equip.modList[2];

@@ -65,7 +65,7 @@ public class Equipment
         int count = baseData.Count;
         // Picks any base entry uniformly; an empty base list leaves no valid index.
         int i = Random.Range(0, count);
-        JsonData data = (JsonData) baseData[i];
+        JsonData data = baseData[i];
         part = (int) data["Part"];
         partName = partNameArray[part - 1]; // 装备部位
         baseName = data["Name"].ToString(); // 装备类型名字
@@ -147,7 +147,7 @@ public class Equipment
             i = Random.Range(84, 84 + 42);
         }
 
-        JsonData data = (JsonData) modData[i];
+        JsonData data = modData[i];
         int status = (int) data["Status"];
         String name = statusNameArray[status - 1];
         String mod = name + " + " + data["Value"];

@@ -51,13 +51,13 @@ public class GameManager : MonoBehaviour
         string skillDataStr = reader6.ReadToEnd();
 
         // Each call replaces every table, so earlier references stay on the old data.
-        modData = (JsonData)JsonMapper.ToObject(jsonStrMods);
-        baseData = (JsonData)JsonMapper.ToObject(jsonStrBaseEquip);
-        newGameStatus = (JsonData)JsonMapper.ToObject(newGameStatu);
-        baseStatus = (JsonData)JsonMapper.ToObject(baseStatu);
-        growStatus = (JsonData)JsonMapper.ToObject(growStatu);
-        statusToStatus = (JsonData)JsonMapper.ToObject(staToStatu);
-        skillData = (JsonData)JsonMapper.ToObject(skillDataStr);
+        modData = JsonMapper.ToObject(jsonStrMods);
+        baseData = JsonMapper.ToObject(jsonStrBaseEquip);
+        newGameStatus = JsonMapper.ToObject(newGameStatu);
+        baseStatus = JsonMapper.ToObject(baseStatu);
+        growStatus = JsonMapper.ToObject(growStatu);
+        statusToStatus = JsonMapper.ToObject(staToStatu);
+        skillData = JsonMapper.ToObject(skillDataStr);
     }
 
     public bool isPause = false;// 是否暂停游戏
