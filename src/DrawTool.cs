@@ -85,7 +85,6 @@ public class DrawTool : MonoBehaviour
     {
         int count = 100; //扇形的片数
         float per = angle / count; //每片的度数
-        Vector3 dir = new Vector3(0, 0, 1);
         List<Vector3> pos = new List<Vector3>();
         pos.Add(Vector3.zero);
         // count + 1 edge points span the full angle; with vertex 0 as centre this gives 100
@@ -94,7 +93,7 @@ public class DrawTool : MonoBehaviour
         {
             // Starts at -angle/2 so the sector is centred on forward; e.g. 60 degrees runs from
             // -30 to +30.
-            Vector3 v = Quaternion.Euler(0, -angle / 2 + per * (i - 1), 0) * dir * radius;
+            Vector3 v = Quaternion.Euler(0, -angle / 2 + per * (i - 1), 0) * Vector3.forward * radius;
             pos.Add(v);
         }
         CreateMesh(pos, color);
@@ -104,13 +103,12 @@ public class DrawTool : MonoBehaviour
     {
         int count = 300; //扇形的片数
         float per = 360f / count; //每片的度数
-        Vector3 dir = new Vector3(0, 0, 1);
         List<Vector3> pos = new List<Vector3>();
         // Runs to count inclusive so the last point closes the circle; with no centre vertex the
         // fan starts from a rim point.
         for (int i = 0; i <= count; i++)
         {
-            Vector3 v = Quaternion.Euler(0, per * i, 0) * dir * radius;
+            Vector3 v = Quaternion.Euler(0, per * i, 0) * Vector3.forward * radius;
             pos.Add(v);
         }
         CreateMesh(pos, color);
@@ -118,15 +116,14 @@ public class DrawTool : MonoBehaviour
 
     public static void DrawRectAngle(float longth, float width, int color)
     {
-        List<Vector3> pos1 = new List<Vector3>();
+        List<Vector3> pos = new List<Vector3>();
         // Fan from the origin: the rectangle extends forward by longth and is centred on width.
-        pos1.Add(Vector3.zero);
-        pos1.Add(new Vector3(-width / 2, 0, 0));
-        pos1.Add(new Vector3(-width / 2, 0, longth));
-        pos1.Add(new Vector3(0, 0, longth));
-        pos1.Add(new Vector3(width / 2, 0, longth));
-        pos1.Add(new Vector3(width / 2, 0, 0));
-        List<Vector3> pos = pos1;
+        pos.Add(Vector3.zero);
+        pos.Add(new Vector3(-width / 2, 0, 0));
+        pos.Add(new Vector3(-width / 2, 0, longth));
+        pos.Add(new Vector3(0, 0, longth));
+        pos.Add(new Vector3(width / 2, 0, longth));
+        pos.Add(new Vector3(width / 2, 0, 0));
         CreateMesh(pos, color);
     }
 

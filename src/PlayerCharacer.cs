@@ -423,9 +423,7 @@ public class PlayerCharacer : Characters
     //装备专用方法
     public Equipment CreateEquipment()
     {
-        Equipment equip = new Equipment();
-
-        return equip;
+        return new Equipment();
     }
 
     /// <summary>
